@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ArrowScript : MonoBehaviour {
+    public Transform Target;
+    public bool smooth = true;
+    public float damping = 6f;
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (Target != null)
+        {
+            if (smooth)
+            {
+                // This points the forward axis from the target toward the arrow, which is the
+                // opposite of the LookAt branch.
+                Quaternion Rotation = Quaternion.LookRotation(transform.position - Target.position);
+                // For example, a damping of 6 at 60 fps turns the arrow a tenth of the remaining
+                // angle each frame.
+                transform.rotation = Quaternion.Slerp(transform.rotation, Rotation, Time.deltaTime * damping);
+            }
+            else
+                transform.LookAt(Target);
+        }
+    }
+}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ArrowScript : MonoBehaviour {
+public class LookAtTargetController : MonoBehaviour {
     public Transform Target;
     public bool smooth = true;
     public float damping = 6f;

@@ -1,28 +1,44 @@
-using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class JobTests
+/// <summary>
+/// One test for each job of the game, through the scripts as the scenes join them.
+/// </summary>
+public class JobTests : GameTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid());
+    [Fact]
+    public void LevelSelect()
+    {
+        Enter("SelectLevel");
+        SelectLevelManager select = Find<SelectLevelManager>("SelectLevelManager");
+        select.LevelButtonPressed(2);
+        Scenes.Run(5);
+        Assert.Equal("SelectLevel", Scene);
+        Assert.True(Find<PopUpManager>("PopupCanvas").okButton.gameObject.activeInHierarchy);
+        Assert.Equal("Alert", Find<PopUpManager>("PopupCanvas").popUpHeadingText.text);
 
-    public JobTests() { Host.Reset(prefs); }
+        select.LevelButtonPressed(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+        Scenes.RunUntil("Loading");
+    }
 
     [Fact]
-    public void FirstRunSettings()
+    public void MissionStartAndStory()
     {
-        new GameObject("GlobalGameObject").AddComponent<GlobalGameObject>();
-        Host.Step(0.02f);
-        Assert.Equal(0, PlayerPrefs.GetInt("Level1Locked"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Level2Locked"));
-        Assert.Equal(170f, PlayerPrefs.GetFloat("Level9Time"));
-        PlayerPrefs.SetInt("Level2Locked", 0);
-        PlayerPrefs.Save();
-        Host.Reset(prefs);
-        new GameObject("GlobalGameObject").AddComponent<GlobalGameObject>();
-        Host.Step(0.02f);
-        Assert.Equal(0, PlayerPrefs.GetInt("Level2Locked"));
+        PlayerPrefs.SetInt("CurrentLevel", 3);
+        Enter("MainGame");
+        LevelManager levelManager = Find<LevelManager>("ScriptManager");
+        Assert.True(levelManager.Level[2].activeSelf);
+        Assert.True(GameObject.Find("Typewriter (3)").activeSelf);
+        Scenes.Run(1);
+        Assert.False(levelManager.ActiveTimer);
+
+        Scenes.RunUntil(() => levelManager.ActiveTimer);
+        Assert.Equal("Mission 3: reach the goal in time.", levelManager.DialogBox.transform.Find("Typewriter (3)").GetComponent<Text>().text);
+        Assert.Equal(levelManager.Level[2].transform.Find("SpawnPoint").position, levelManager.Player.position);
+        Assert.False(levelManager.DialogBox.activeSelf);
+        Assert.True(levelManager.PauseButton.activeSelf);
+        Assert.Same(levelManager.Level[2].transform.Find("GlowPoint"), levelManager.Arrow.GetComponent<LookAtTargetController>().Target);
     }
 }

@@ -165,6 +165,8 @@ public class LevelManager : MonoBehaviour
         // takes effect on the next frame, so the volume line below still runs.
         SceneManager.LoadScene(4);
         GameObject.Find("MusicManager").GetComponent<AudioSource>().volume = 1.00f;
+        // Replay sits on the pause panel, which stopped game time; the reloaded level needs it.
+        Time.timeScale = 1;
     }
     //Main Menu Button 
     public void MainMenuButtonPressed()

@@ -16,9 +16,9 @@ public class LookAtTargetController : MonoBehaviour {
         {
             if (smooth)
             {
-                // This points the forward axis from the target toward the arrow, which is the
-                // opposite of the LookAt branch.
-                Quaternion Rotation = Quaternion.LookRotation(transform.position - Target.position);
+                // This points the forward axis from the arrow toward the target, as the LookAt
+                // branch does.
+                Quaternion Rotation = Quaternion.LookRotation(Target.position - transform.position);
                 // For example, a damping of 6 at 60 fps turns the arrow a tenth of the remaining
                 // angle each frame.
                 transform.rotation = Quaternion.Slerp(transform.rotation, Rotation, Time.deltaTime * damping);

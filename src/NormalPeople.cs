@@ -152,9 +152,9 @@ public class NormalPeople : MonoBehaviour
 
             this.transform.LookAt(GameObject.Find("ScriptManager").GetComponent<PlayerController>().PlayerBody);
             isAttacking = true;
-            // The integer Range excludes its upper bound and gives 1 to 3, so Punch1 comes up two
-            // times in three.
-            switch (Random.Range(1, 4))
+            // The integer Range excludes its upper bound and gives 1 to 4, so Punch1 and Punch2
+            // each come up half the time.
+            switch (Random.Range(1, 5))
             {
                 case 1:
                     this.GetComponent<Animation>().CrossFade("Punch1", 0.4f);

@@ -95,7 +95,7 @@ public abstract class GameTest : IDisposable
 
     protected static void AssertNear(Vector3 expected, Vector3 actual)
     {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " is not " + actual);
+        Assert.InRange(Vector3.Distance(expected, actual), 0, 0.01f);
     }
 
     protected int Count(string text)

@@ -43,7 +43,6 @@ namespace UnityEngine
             repeats.Clear();
             doomed.Clear();
             pressed.Clear();
-            Input.down.Clear();
             Physics.contacts.Clear();
             SceneManager.Clear();
             scenes = new string[0];

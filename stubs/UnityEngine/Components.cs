@@ -37,21 +37,16 @@ namespace UnityEngine
     {
         internal static HashSet<(SphereCollider, SphereCollider)> contacts = new HashSet<(SphereCollider, SphereCollider)>();
 
-        static IEnumerable<T> Active<T>() where T : Component
-        {
-            return GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
-        }
-
         internal static void Step()
         {
-            foreach (Rigidbody body in Active<Rigidbody>())
+            foreach (Rigidbody body in GameObject.Active<Rigidbody>())
                 if (!body.isKinematic)
                     body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
-            foreach (AI.NavMeshAgent agent in Active<AI.NavMeshAgent>())
+            foreach (AI.NavMeshAgent agent in GameObject.Active<AI.NavMeshAgent>())
                 if (agent.enabled)
                     agent.transform.position = Vector3.MoveTowards(agent.transform.position, agent.destination, agent.speed * Time.deltaTime);
 
-            SphereCollider[] spheres = Active<SphereCollider>().Where(s => s.enabled).ToArray();
+            SphereCollider[] spheres = GameObject.Active<SphereCollider>().Where(s => s.enabled).ToArray();
             HashSet<(SphereCollider, SphereCollider)> now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < spheres.Length; i++)
                 for (int j = i + 1; j < spheres.Length; j++)
@@ -85,7 +80,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
             Vector3 unit = direction * (1 / Vector3.Distance(direction, Vector3.zero));
-            foreach (SphereCollider s in Active<SphereCollider>().Where(s => s.enabled))
+            foreach (SphereCollider s in GameObject.Active<SphereCollider>().Where(s => s.enabled))
             {
                 Vector3 toCentre = s.transform.position - origin;
                 float along = toCentre.x * unit.x + toCentre.y * unit.y + toCentre.z * unit.z;

@@ -117,7 +117,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return GameObject.all.ToArray().SelectMany(go => go.components.ToArray()).OfType<MonoBehaviour>().Where(Live);
+            return GameObject.Active<MonoBehaviour>().Where(Live);
         }
 
         internal static void Call(MonoBehaviour b, string method, object argument = null)

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -90,6 +91,12 @@ namespace UnityEngine
             components.Add(c);
             Host.Wake(this);
             return c;
+        }
+
+        // The components of type T on the objects active in the hierarchy, as they are now.
+        internal static T[] Active<T>() where T : Component
+        {
+            return all.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
         }
 
         public static GameObject Find(string name)

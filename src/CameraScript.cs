@@ -30,11 +30,11 @@ public class CameraScript : MonoBehaviour {
     }
     void FollowPlayer()
     {
-        // Too close: while its height is below MinDistance, the camera rises toward y = 10 by 0.03
-        // per frame. The step is per frame, not per second.
+        // Too close: the camera backs away from the target at 3 units per second, and while its
+        // height is below MinDistance it rises toward y = 10 by 0.03 per frame (not per second).
         if (Distance < MinDistance)
         {
-            transform.position = transform.position;
+            transform.position = Vector3.MoveTowards(transform.position, Target.position, -3f * Time.deltaTime);
             if (transform.position.y < MinDistance)
             {
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, 10f, transform.position.z), 0.03f);

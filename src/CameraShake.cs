@@ -13,10 +13,11 @@ public class CameraShake : MonoBehaviour {
     public float decreaseFactor = 1.0f;
 
     /// <summary>
-    /// Rest position that the shake offsets are added to. Update refreshes it every frame before
-    /// shaking.
+    /// Rest position that the shake offsets are added to. Update refreshes it on every frame
+    /// without a shake.
     /// </summary>
     Vector3 origPos = Vector3.zero;
+    bool powerShaking;
 
     // Use this for initialization
     void Start()
@@ -29,7 +30,10 @@ public class CameraShake : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        origPos = transform.position;
+        if (!Shake)
+        {
+            origPos = camTransform.localPosition;
+        }
 
         if (Shake)
         {
@@ -66,8 +70,12 @@ public class CameraShake : MonoBehaviour {
             origPos = camTransform.localPosition;
         }
 
-        // A new coroutine starts on every shaking frame.
-        StartCoroutine(WaitForPowerShaking(0.7f));
+        // One coroutine per shake.
+        if (!powerShaking)
+        {
+            powerShaking = true;
+            StartCoroutine(WaitForPowerShaking(0.7f));
+        }
     }
 
     IEnumerator WaitForPowerShaking(float time)
@@ -75,12 +83,14 @@ public class CameraShake : MonoBehaviour {
 
         yield return new WaitForSeconds(time);
 
-        // After 0.7 s this resets both values to 0.7. After another 0.2 s it zeroes the amount and
-        // clears Shake.
+        // After 0.7 s this resets both values to 0.7. After another 0.2 s it zeroes the amount,
+        // puts the camera back at rest and clears Shake.
         GetComponent<CameraShake>().shakeAmount = 0.7f;
         GetComponent<CameraShake>().shakeDuration = 0.7f;
         yield return new WaitForSeconds(0.2f);
         GetComponent<CameraShake>().shakeAmount = 0f;
+        camTransform.localPosition = origPos;
+        powerShaking = false;
 
         GetComponent<CameraShake>().Shake = false;
     }

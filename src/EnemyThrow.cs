@@ -63,8 +63,8 @@ public class EnemyThrow : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // This is an equality check, so death plays only while the count is exactly 5.
-        if(HitCount == 5)
+        // Death plays from the fifth hit on, so a later hit does not replace it.
+        if(HitCount >= 5)
         {
 
             gameObject.GetComponent<Animation>().CrossFade("Death", 0.5f);

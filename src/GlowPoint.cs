@@ -48,7 +48,7 @@ public class GlowPoint : MonoBehaviour {
             {
                 StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
             }
-            if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 3)
+            else if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 3)
             {
 
                 GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandBowl.SetActive(false);
@@ -58,7 +58,7 @@ public class GlowPoint : MonoBehaviour {
 
 
             }
-            if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 4)
+            else if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 4)
             {
 
                 GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandDFood.SetActive(false);
@@ -69,7 +69,7 @@ public class GlowPoint : MonoBehaviour {
 
                 StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
             }
-            if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 5)
+            else if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 5)
             {
 
                 GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandBasket.SetActive(false);
@@ -77,17 +77,17 @@ public class GlowPoint : MonoBehaviour {
 
                 StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
             }
-            if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 8)
+            else if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 8)
             {
 
-                GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandBasket.SetActive(false);
+                GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandDFood.SetActive(false);
                 DFood2.SetActive(true);
 
                 Dog.GetComponent<Animation>().CrossFade("Eating", 0.3f);
 
                 StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
             }
-            if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 9)
+            else if (GameObject.Find("ScriptManager").GetComponent<LevelManager>().CurrentLevel == 9)
             {
 
                 GameObject.Find("GlowPoint").GetComponent<TriggerObject>().HandBook.SetActive(false);
@@ -102,9 +102,11 @@ public class GlowPoint : MonoBehaviour {
 
 
 
-            // This line is reached for every level, including those with no branch above, such as
-            // 1, 6, 7 and 10.
-            StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
+            else
+            {
+                // Levels with no branch above, such as 1, 6, 7 and 10, complete here.
+                StartCoroutine(GameObject.Find("ScriptManager").GetComponent<LevelManager>().LevelComplete());
+            }
         }
     }
     

@@ -109,6 +109,7 @@ public class LevelManager : MonoBehaviour
     // When Level Complete 
     public IEnumerator LevelComplete()
     {
+        ActiveTimer = false;
         GameObject.Find("MusicManager").GetComponent<AudioSource>().volume = 1.00f;
         // The remaining time is saved as the completion time, e.g. key "Level3CompleteTime". Save
         // runs before the scene changes.
@@ -126,6 +127,7 @@ public class LevelManager : MonoBehaviour
     // When Level Failed 
     public IEnumerator LevelFailed()
     {
+        ActiveTimer = false;
         GameObject.Find("MusicManager").GetComponent<AudioSource>().volume = 1.00f;
         yield return new WaitForSeconds(2);
         Initiate.Fade("LevelFailed", Color.black, 2.0f);
@@ -189,7 +191,7 @@ public class LevelManager : MonoBehaviour
             TimerText.text = Minutes + ":" + Seconds; // Live Time Text
             TimeContainer.SetActive(true);
             // The level fails once less than one second is left, which is when the display reads
-            // 0:0.
+            // 0:0. LevelFailed stops the timer, so it starts once.
             if (MissionTime < 1)
             {
                 StartCoroutine(LevelFailed());

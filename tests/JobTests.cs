@@ -138,6 +138,7 @@ public class JobTests : GameTest
         Assert.Equal("0:1", levelManager.TimerText.text);
         Assert.Equal(0, Count("interstitial shown"));
         Scenes.RunUntil("LevelFailed");
+        Assert.Equal(1, Count("interstitial shown"));
     }
 
     [Fact]
@@ -174,6 +175,7 @@ public class JobTests : GameTest
     {
         LevelManager levelManager = StartMission(4);
         GlowPoint goal = levelManager.Level[3].transform.Find("GlowPoint").GetComponent<GlowPoint>();
+        levelManager.MissionTime = 1.5f;
         levelManager.Player.position = goal.transform.position;
         Step();
         Assert.False(goal.GetComponent<TriggerObject>().HandDFood.activeSelf);
@@ -181,7 +183,7 @@ public class JobTests : GameTest
         Assert.True(goal.Dog.GetComponent<Animation>().IsPlaying("Eating"));
         Assert.Equal(levelManager.MissionTime, PlayerPrefs.GetFloat("Level4CompleteTime"), 1);
         Scenes.RunUntil("LevelComplete");
-        Assert.True(Count("interstitial shown") > 0);
+        Assert.Equal(1, Count("interstitial shown"));
     }
 
     [Fact]
@@ -314,6 +316,10 @@ public class JobTests : GameTest
         camera.transform.position = new Vector3(0, 0.5f, -5);
         Step();
         Assert.Equal(1, camera.transform.position.y);
+        target.transform.position = new Vector3(0, 3, 0);
+        camera.transform.position = new Vector3(0, 3, -1);
+        Scenes.Run(1);
+        Assert.InRange(Vector3.Distance(target.transform.position, camera.transform.position), 2, 2.1f);
 
         CarFollowCamera follow = Scenes.Add<CarFollowCamera>("FollowCamera");
         follow.target = target.transform;
@@ -335,11 +341,14 @@ public class JobTests : GameTest
         shake.Shake = true;
         Step();
         Assert.NotEqual(rest, shake.transform.position);
-        Scenes.Run(2);
-        Assert.False(shake.Shake);
-        Vector3 still = shake.transform.position;
+        Scenes.RunUntil(() => !shake.Shake, 2);
+        AssertNear(rest, shake.transform.position);
+        shake.Shake = true;
+        Scenes.Run(0.5f);
+        Assert.True(shake.Shake);
         Scenes.Run(1);
-        Assert.Equal(still, shake.transform.position);
+        Assert.False(shake.Shake);
+        AssertNear(rest, shake.transform.position);
     }
 
     [Fact]

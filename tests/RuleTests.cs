@@ -76,8 +76,8 @@ public class RuleTests : GameTest
                 TriggerObject hands = goal.GetComponent<TriggerObject>();
                 Assert.Equal(level == 3, glowPoint.Food.activeSelf && !hands.HandBowl.activeSelf);
                 Assert.Equal(level == 5, glowPoint.Basket.activeSelf);
-                Assert.Equal(level == 8, glowPoint.DFood2.activeSelf && glowPoint.Dog.GetComponent<Animation>().IsPlaying("Eating"));
-                Assert.Equal(level == 5 || level == 8, !hands.HandBasket.activeSelf);
+                Assert.Equal(level == 8, glowPoint.DFood2.activeSelf && !hands.HandDFood.activeSelf && glowPoint.Dog.GetComponent<Animation>().IsPlaying("Eating"));
+                Assert.Equal(level == 5, !hands.HandBasket.activeSelf);
                 Assert.Equal(level == 9, glowPoint.Book.activeSelf && !hands.HandBook.activeSelf);
             }
             Scenes.RunUntil("LevelComplete");

@@ -30,14 +30,13 @@ public class CameraShake : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (!Shake)
-        {
-            origPos = camTransform.localPosition;
-        }
-
         if (Shake)
         {
             ShakeCamera();
+        }
+        else
+        {
+            origPos = camTransform.localPosition;
         }
     }
 

@@ -23,12 +23,12 @@ public class EnemyThrow : MonoBehaviour {
 
         // Integer Random.Range leaves out the upper bound, so the interval is 2 to 6 seconds. Both
         // repeats share it, which keeps the throw animation and the shot in step.
-        int Invoke1 = Random.Range(2, 7);
+        int throwInterval = Random.Range(2, 7);
 
 
-        InvokeRepeating("shootPlayer", 10f, Invoke1);
+        InvokeRepeating("shootPlayer", 10f, throwInterval);
 
-        InvokeRepeating("animatePayer", 10f, Invoke1);
+        InvokeRepeating("animatePayer", 10f, throwInterval);
 
 
     }
@@ -46,9 +46,9 @@ public class EnemyThrow : MonoBehaviour {
         // copy is removed after 8 seconds.
         yield return new WaitForSeconds(0.75f);
 
-        GameObject temp = Instantiate(Fruits, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+        GameObject fruit = Instantiate(Fruits, shootPoint.transform.position, shootPoint.transform.rotation);
 
-        Destroy(temp, 8f);
+        Destroy(fruit, 8f);
 
         Debug.Log("player ko maro");
     }

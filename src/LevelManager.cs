@@ -63,8 +63,6 @@ public class LevelManager : MonoBehaviour
         // copied onto the player.
         Player.position = Level[CurrentLevel - 1].transform.Find("SpawnPoint").position;
         Player.rotation = Level[CurrentLevel - 1].transform.Find("SpawnPoint").rotation;
-        Player.position = Player.transform.position;
-        Player.rotation = Player.transform.rotation;
         DialogBox.SetActive(false);
         // The countdown starts only here, so time spent in the story dialog is not counted.
         ActiveTimer = true;

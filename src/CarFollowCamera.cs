@@ -45,14 +45,14 @@ public class CarFollowCamera : MonoBehaviour
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
         // Convert the angle into a rotation
-        Quaternion currentRotationGet = Quaternion.Euler(0, currentRotation, 0);
+        Quaternion yawRotation = Quaternion.Euler(0, currentRotation, 0);
 
         // Set the position of the camera on the x-z plane to:
         // distance meters behind the target
         transform.position = target.position;
         // Only yaw and height are damped, and x and z follow the target exactly. For example, a
         // yaw of 0 and a distance of 10 put the camera 10 units toward −z from the target.
-        transform.position -= currentRotationGet * Vector3.forward * distance;
+        transform.position -= yawRotation * Vector3.forward * distance;
 
         // Set the height of the camera
         transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
